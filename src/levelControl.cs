@@ -79,11 +79,13 @@ public class levelControl : MonoBehaviour {
 	public void SfxON()
 	{
 		sfxEn=true;
+		PlayerPrefs.SetInt("SFX",0);
 	}
 	
 	public void SfxOFF()
 	{		
 		sfxEn=false;
+		PlayerPrefs.SetInt("SFX",1);
 	}
 	
 	void Start()
@@ -131,11 +133,11 @@ public class levelControl : MonoBehaviour {
 		int a=PlayerPrefs.GetInt("ALV",1);
 		
 		
-		// On the final level of the last theme the main scene is requested, but the method goes on
-		// to start the level load as well.
+		// On the final level of the last theme the main scene is loaded instead.
 		if(PlayerPrefs.GetInt("ATM",1)==3 && a==70)
 		{
 			Application.LoadLevel("main");
+			return;
 		}
 
 
@@ -160,6 +162,7 @@ public class levelControl : MonoBehaviour {
 		if(PlayerPrefs.GetInt("ATM",1)==3 && a==70)
 		{
 			Application.LoadLevel("main");
+			return;
 		}
 
 		PlayerPrefs.SetInt(PlayerPrefs.GetInt("ATM",1).ToString()+"_"+a.ToString(),1);

@@ -178,11 +178,11 @@ public class mainmenu : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// The theme index is not used here; this only fades the level select panel in.
+	/// Stores the chosen theme, which the level buttons read, then fades the level select panel in.
 	/// </summary>
 	public void Click_Thm(int index)
 	{
-		
+		PlayerPrefs.SetInt("ATM",index);
 		
 		levelSelectPanel.GetComponent<TweenAlpha>().from=0f;
 		levelSelectPanel.GetComponent<TweenAlpha>().to=1f;
