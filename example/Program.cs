@@ -1,6 +1,7 @@
 // Plays Unity's part over the engine stand-in: builds the menu and level scenes in code, then plays one short round.
 using System;
 using UnityEngine;
+using static Scenes;
 
 public static class Scenes
 {
@@ -23,6 +24,8 @@ public static class Scenes
         if (name == "main") Menu();
         else Level(int.Parse(name.Substring(name.Length - 2)));
     }
+
+    public static T Find<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
 
     static GameObject Make(string name, Transform parent = null, bool active = true)
     {
@@ -116,8 +119,6 @@ public static class Scenes
 
 public static class Program
 {
-    static T Find<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
-
     static void Show(string step) => Console.WriteLine("> " + step);
 
     public static void Main()

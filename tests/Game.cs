@@ -2,6 +2,7 @@ using System.Globalization;
 using appnext;
 using UnityEngine;
 using Xunit;
+using static Scenes;
 
 // The engine stand-in keeps static state, so tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -31,8 +32,6 @@ public abstract class Game
         Open("T" + theme + "_L" + level.ToString("00"));
         return Find<levelControl>("LevelManager");
     }
-
-    protected static T Find<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
 
     protected static void Click(string name) => GameObject.Find(name).SendMessage("OnClick");
 

@@ -1,6 +1,7 @@
 using appnext;
 using UnityEngine;
 using Xunit;
+using static Scenes;
 
 public class LevelTests : Game
 {

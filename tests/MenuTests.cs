@@ -3,6 +3,7 @@ using System.Globalization;
 using appnext;
 using UnityEngine;
 using Xunit;
+using static Scenes;
 
 public class MenuTests : Game
 {
