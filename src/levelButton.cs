@@ -19,7 +19,7 @@ levelNo=System.Convert.ToInt16(gameObject.name);
 levelLB.text=levelNo.ToString("00");
 for(int i=0;i!=transform.childCount;i++)
 {
-if(transform.GetChild(i).name=="Sprite"){backColor=transform.GetChild(i).GetComponent<UISprite>();orange=(Color32)backColor.color;}
+if(transform.GetChild(i).name=="Sprite"){backColor=transform.GetChild(i).GetComponent<UISprite>();orange=backColor.color;}
 }
 
 }

@@ -104,7 +104,7 @@ public class levelControl : MonoBehaviour {
 		{
 			if(GameObject.Find("DontDestroySound")==null){
 				
-				(Instantiate(DontDestroySound) as GameObject).name="DontDestroySound";
+				Instantiate(DontDestroySound).name="DontDestroySound";
 			
 			}
 			else{
