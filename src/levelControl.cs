@@ -154,7 +154,7 @@ public class levelControl : MonoBehaviour {
 	public void ClickNext()
 	{
 
-		serverstatics.ShowBaby();
+		serverstatics.ShowInterstitial();
 
 		int a=PlayerPrefs.GetInt("ALV",1);
 
@@ -195,7 +195,7 @@ public class levelControl : MonoBehaviour {
 	public void ClickRestart()
 	{
 
-		serverstatics.ShowBaby();
+		serverstatics.ShowInterstitial();
 
 		int a=PlayerPrefs.GetInt("ALV",1);
 		LOADER.GetComponent<loadingCode>().openLevel("T"+PlayerPrefs.GetInt("ATM",1).ToString()+"_L"+a.ToString("00"));

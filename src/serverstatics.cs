@@ -23,7 +23,7 @@ video=new appnext.FullscreenVideo(placementID);
 video.loadAd();
 }
 
-public static void ShowBaby()
+public static void ShowInterstitial()
 {
 interstitial.showAd();
 }
