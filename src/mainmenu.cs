@@ -75,28 +75,28 @@ public class mainmenu : MonoBehaviour {
 			}
 			else if(Application.systemLanguage==SystemLanguage.English)
 			{
-				Localization.language=SystemLanguage.English.ToString();;
+				Localization.language=SystemLanguage.English.ToString();
 			}
 			else if(Application.systemLanguage==SystemLanguage.Portuguese)
 			{
-				Localization.language=SystemLanguage.Portuguese.ToString();;
+				Localization.language=SystemLanguage.Portuguese.ToString();
 			}
 			
 			else if(Application.systemLanguage==SystemLanguage.Russian)
 			{
-				Localization.language=SystemLanguage.Russian.ToString();;
+				Localization.language=SystemLanguage.Russian.ToString();
 			}
 			else if(Application.systemLanguage==SystemLanguage.Spanish)
 			{
-				Localization.language=SystemLanguage.Spanish.ToString();;
+				Localization.language=SystemLanguage.Spanish.ToString();
 			}
 			else if(Application.systemLanguage==SystemLanguage.French)
 			{
-				Localization.language=SystemLanguage.French.ToString();;
+				Localization.language=SystemLanguage.French.ToString();
 			}
 			else if(Application.systemLanguage==SystemLanguage.Italian)
 			{
-				Localization.language=SystemLanguage.Italian.ToString();;
+				Localization.language=SystemLanguage.Italian.ToString();
 			}
 			else if(Application.systemLanguage==SystemLanguage.German)
 			{
